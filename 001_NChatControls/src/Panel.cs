@@ -24,7 +24,7 @@ namespace NChat.Controls
         }
     
         protected override void RenderContents(HtmlTextWriter writer)
-        {   writer.WriteEncodedText(Text);
+        {   writer.Write(Text);
             base.RenderContents (writer);
         }
      
