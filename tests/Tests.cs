@@ -110,8 +110,8 @@ namespace NChat.Tests
             Browser bob = Login("bob");
             Assert.DoesNotContain("dave", bob.Page);
             Login("dave");
-            bob.Post("__EVENTTARGET", "Timer2");
-            Assert.Matches("\"UserList_0\">大家</label>(.|\\n)*>dave</label>", bob.Page);
+            bob.Post("__EVENTTARGET", "Timer2", "UserList$0", "大家");
+            Assert.Matches("checked\" value=\"大家\" /><label for=\"UserList_0\">大家</label>(.|\\n)*>dave</label>", bob.Page);
         }
     }
 

@@ -46,7 +46,7 @@ namespace NChat.Web
                     targerUser = UserList.SelectedItem.Text;
                     // Clearing the choice makes the next message go to everyone unless a target is
                     // picked again.
-                    UserList.SelectedItem.Selected = false;
+                    UserList.ClearSelection();
                 }
                 // The escape on the text keeps a "|" typed by the user from adding a fourth field
                 // when the line is split on receive.
@@ -95,11 +95,14 @@ namespace NChat.Web
 
         void ListInit()
         {
+            ListItem[] ticked = UserList.Items.Cast<ListItem>().Where(i => i.Selected).ToArray();
             UserList.Items.Clear();
             // "大家" is always the first entry, so picking it sends to everyone like picking nobody.
             UserList.Items.Add("大家");
             foreach (string str in StaticHelper.UserListStatic)
                 UserList.Items.Add(str);
+            foreach (ListItem item in UserList.Items)
+                item.Selected = ticked.Contains(item);
         }
 
         protected void UserList_SelectedIndexChanged(object sender, EventArgs e)
