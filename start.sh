@@ -4,8 +4,8 @@
 # Stop it with: kill $(cat obj/*.pid)
 set -e
 cd "$(dirname "$0")"
-dotnet build 002_NChatWeb -nologo -v q
-web=$PWD/002_NChatWeb/src
+dotnet build NChat.Web -nologo -v q
+web=$PWD/NChat.Web
 [ -f $web/App_Data/NChat.db ] || sqlite3 $web/App_Data/NChat.db <$web/App_Data/NChat.sql
 mkdir -p obj
 fastcgi-mono-server4 /applications=/:$web /socket=tcp:127.0.0.1:9000 >obj/fastcgi.log 2>&1 &

@@ -15,7 +15,7 @@ namespace NChat.Tests
         public Site()
         {
             Run("bash", "start.sh");
-            Run("sqlite3", "002_NChatWeb/src/App_Data/NChat.db \"INSERT INTO Users (Name, Password) VALUES ('alice', 'pw'), ('bob', 'pw'), ('carol', 'pw'), ('dave', 'pw')\"");
+            Run("sqlite3", "NChat.Web/App_Data/NChat.db \"INSERT INTO Users (Name, Password) VALUES ('alice', 'pw'), ('bob', 'pw'), ('carol', 'pw'), ('dave', 'pw')\"");
         }
 
         static void Run(string file, string args)
